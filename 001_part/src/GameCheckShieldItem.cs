@@ -1,0 +1,46 @@
+using UnityEngine;
+
+using UnityEngine.UI;
+
+public class GameCheckShieldItem : MonoBehaviour
+{
+    public Text costNumText;
+    public Text titleDescriptionText;
+    public Image Foreground;
+
+	// Use this for initialization
+	void OnEnable ()
+    {
+        CheckItemPurchased();	
+	}
+
+    public void CheckItemPurchased()
+    {
+        if (IsUnlockShieldsOwned)
+        {
+            DisableButton();
+        }
+    }
+
+    private void DisableButton()
+    {
+        costNumText.text = "Owned";
+        GetComponent<Button>().interactable = false;
+        GetComponent<Image>().color = new Color(255f / 255f, 255f / 255f, 0f / 255f, 255f / 255f);
+        titleDescriptionText.color = new Color(222f / 255f, 222f / 255f, 0f / 255f, 255f / 255f);
+        costNumText.color = new Color(255f / 255f, 255f / 255f, 0f / 255f, 255f / 255f);
+        Foreground.color = new Color(255f / 255f, 255f / 255f, 255f / 255f, 153f / 255f);
+        Achievements.Achievement_shield_master = "1";
+    }
+
+    bool IsUnlockShieldsOwned
+    {
+        get
+        {
+            if (GameManager.StartShields == 5)
+                return true;
+            else
+                return false;
+        }
+    }
+}

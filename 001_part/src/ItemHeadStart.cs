@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ItemHeadStart : StoreItem
+{
+    public override void Apply()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ItemMagnet : StoreItem
+{
+    public override void Apply()
+    {
+    }
+}

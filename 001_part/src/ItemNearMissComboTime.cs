@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ItemNearMissComboTime : StoreItem
+{
+    public override void Apply()
+    {
+    }
+}

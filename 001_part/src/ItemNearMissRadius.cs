@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ItemNearMissRadius : StoreItem
+{
+    public override void Apply()
+    {
+    }
+}

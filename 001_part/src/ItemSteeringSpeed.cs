@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ItemSteeringSpeed : StoreItem
+{
+    public override void Apply()
+    {
+    }
+}

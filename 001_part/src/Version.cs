@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Version : MonoBehaviour
+{
+	public Text mText;
+
+	public Version()
+	{
+
+	}
+
+	void Awake()
+	{
+		// An unassigned label is skipped rather than throwing in Awake.
+		if(mText != null)
+		{
+			mText.text = "Version " + Application.version;
+		}
+	}
+}
