@@ -3,6 +3,11 @@ using UnityEngine;
 [System.Serializable]
 public partial class FloatingEffect : MonoBehaviour 
 {
+	public float height;
+	public float speed;
+	private float Phase;
+	private float originalPosition;
+
 	public FloatingEffect()
 	{
 		height = 0.2f;
