@@ -93,10 +93,14 @@ public class AndroidInAppPurchaseManager
         paid.Add(SKU);
     }
 
-    /// <summary>For a test's own call only: a fresh plug-in, as at a new launch of the app.</summary>
-    internal static void ResetForTest()
+    /// <summary>
+    /// For a test's own call only: the plug-in as at a new launch of the app, with no listeners;
+    /// with a new account, nothing is paid or bought either.
+    /// </summary>
+    internal static void ResetForTest(bool newAccount)
     {
         ActionProductPurchased = ActionProductConsumed = ActionBillingSetupFinished = ActionRetrieveProducsFinished = null;
-        Client = new AndroidInAppPurchaseManager();
+        if (newAccount)
+            Client = new AndroidInAppPurchaseManager();
     }
 }
