@@ -64,15 +64,15 @@ public static class MenuScene
         MenuScreen items = Add<MenuScreen>("StoreItensIngameMenu", null);
         menuSystem.firstScreen = main;
         foreach (MenuScreen screen in new[] { store, items })
-            screen.CanvasGroupOff();
+            screen.StartHidden();
 
         CheckItensInGame check = items.gameObject.AddComponent<CheckItensInGame>();
-        BuildMain(main, menuSystem, store, items, check);
-        BuildStore(store, menuSystem, main);
+        CheckQuestCount quests = BuildMain(main, menuSystem, store, items, check);
+        BuildStore(store, menuSystem, main, quests);
         BuildItems(check, menuSystem, main);
     }
 
-    static void BuildMain(MenuScreen main, MenuSystem menuSystem, MenuScreen store, MenuScreen items, CheckItensInGame check)
+    static CheckQuestCount BuildMain(MenuScreen main, MenuSystem menuSystem, MenuScreen store, MenuScreen items, CheckItensInGame check)
     {
         Transform t = main.transform;
         Add<MenuBackground>("Background", t);
@@ -113,9 +113,10 @@ public static class MenuScene
 
         TextButton("Store", t, "Store", () => menuSystem.ShowScreen(store));
         TextButton("Items", t, "Items", () => menuSystem.ShowScreen(items)).onClick.AddListener(check.CheckItens);
+        return quests;
     }
 
-    static void BuildStore(MenuScreen store, MenuSystem menuSystem, MenuScreen main)
+    static void BuildStore(MenuScreen store, MenuSystem menuSystem, MenuScreen main, CheckQuestCount quests)
     {
         Transform t = store.transform;
         GamePlay gamePlay = store.gameObject.AddComponent<GamePlay>();
@@ -131,7 +132,6 @@ public static class MenuScene
         messages.MessageBoxUIErrorCodeText = Label("MessageErrorCode", box);
         TextButton("CloseMessage", box, "OK", messages.HideCanvasMessageOnClickUI);
 
-        CheckQuestCount quests = EngineHost.Find<CheckQuestCount>("Quests");
         quests.NotificationInStore = Add<Image>("StoreNotification", t);
         quests.NotificationTextInStore = Label("StoreNotificationText", quests.NotificationInStore.transform);
 
@@ -188,7 +188,7 @@ public static class MenuScene
     }
 
     /// <summary>A screen other than the first starts hidden and takes no input.</summary>
-    static void CanvasGroupOff(this MenuScreen screen)
+    static void StartHidden(this MenuScreen screen)
     {
         screen.GetComponent<CanvasGroup>().interactable = false;
         screen.GetComponent<CanvasGroup>().blocksRaycasts = false;

@@ -21,7 +21,7 @@ namespace DG.Tweening
     {
         internal Component target;
         internal float duration, delay, elapsed;
-        internal bool punch, begun;
+        internal bool begun;
         internal Ease ease;
         internal Action begin;
         internal Action<float> step;
