@@ -81,7 +81,7 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            return components.OfType<T>().FirstOrDefault();
+            return (T)(object)GetComponent(typeof(T));
         }
 
         internal Component GetComponent(Type type)
