@@ -94,6 +94,9 @@ public class QuestTests
         Scene.Load();
         Assert.True(EngineHost.Tap("Button NearMiss"));
         string earned = Scene.Text("Quest Distance");
+        // A quest finished in a race after the menu's last check is kept too.
+        PlayerPrefs.SetInt("rndNumber04", 0);
+        QuestStats.VideoCounter = 1;
 
         PlayerPrefs.SetString("sysString", Scene.HoursAgo(4.5));
         Scene.Reload();
@@ -103,6 +106,7 @@ public class QuestTests
         Assert.Equal(2, PlayerPrefs.GetInt("rndNumber03"));
         Assert.Equal(earned, Scene.Text("Quest Distance"));
         Assert.Equal("Claim", Scene.Text("Button Distance Text"));
+        Assert.Equal("Claim", Scene.Text("Button Videos Text"));
         Assert.True(DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("sysString"))) > DateTime.Now.AddMinutes(-1));
     }
 
@@ -127,6 +131,12 @@ public class QuestTests
         Assert.Equal(0, PlayerPrefs.GetInt("NearMissCounterClaimed"));
         EngineHost.Run(1f);
         Assert.Equal(new[] { "3", "59", "H", "Min" }, CountdownTexts());
+
+        // A window that is already over rerolls at the next tick.
+        PlayerPrefs.SetString("sysString", Scene.HoursAgo(4.5));
+        QuestCountdownTimer.InitializeTimer();
+        EngineHost.Run(0.1f);
+        Assert.True(DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("sysString"))) > DateTime.Now.AddMinutes(-1));
     }
 
     static string[] CountdownTexts()

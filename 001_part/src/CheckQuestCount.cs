@@ -136,6 +136,9 @@ public class CheckQuestCount : MonoBehaviour
 		if (dateTime >= dateTime2.AddHours(4.0))
 		{
 			PlayerPrefs.SetString("sysString", dateTime.ToBinary().ToString());
+			// Refreshes each slot's "CanReset" flag first, so a quest finished since the last
+			// check is kept for its claim.
+			CheckQuests();
 			ResetDailyQuests();
 		}
 		else

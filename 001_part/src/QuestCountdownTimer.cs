@@ -36,7 +36,7 @@ public class QuestCountdownTimer : MonoBehaviour
         {
             long temp = Convert.ToInt64(PlayerPrefs.GetString("sysString"));
             System.TimeSpan ts = System.DateTime.Now.AddHours(-4).Subtract(System.DateTime.FromBinary(temp));
-            instance.countTime = Mathf.Abs((int)ts.TotalSeconds);
+            instance.countTime = -(int)ts.TotalSeconds;
 
             instance.InvokeRepeating("UpdateTextEverySecond", 0, 1);
         }
