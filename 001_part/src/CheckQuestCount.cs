@@ -611,11 +611,12 @@ public class CheckQuestCount : MonoBehaviour
 	{
 		if (AddCreditsText != null)
 		{
-			// Removes any scale tween still running so two kicks don't pile up. The DOTween move
-			// is not cancelled, though.
+			// Removes any scale tween still running so two kicks don't pile up, and completes the
+			// move, so the label is back at its resting height before that is read.
 			if (plusTween != null)
 			{
 				SimpleTweener.RemoveTween(plusTween);
+				AddCreditsText.transform.DOKill(true);
 			}
 			AddCreditsText.transform.localScale = Vector3.one;
 			AddCreditsText.text = msg;

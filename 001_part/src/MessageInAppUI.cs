@@ -91,6 +91,7 @@ public class MessageInAppUI : MonoBehaviour
             if (instance.plusTween != null)
             {
                 SimpleTweener.RemoveTween(instance.plusTween);
+                instance.AddCreditsText.transform.DOKill(true);
             }
 
             instance.AddCreditsText.transform.localScale = Vector3.one;
