@@ -84,7 +84,7 @@ public class EffectTests
         Vector3 landed = roll.transform.position;
         Assert.InRange(landed.x, -1.05f, -0.95f);
         Assert.Equal(0.5f, landed.y);
-        Assert.InRange(roll.transform.up.x, -1f, -0.99f);
+        Assert.Equal(-1f, roll.transform.up.x, 4);
         EngineHost.Run(2f);
         Assert.Equal(landed.x, roll.transform.position.x);
         EngineHost.Run(2f);

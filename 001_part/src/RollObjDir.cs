@@ -46,8 +46,8 @@ public class RollObjDir : MonoBehaviour {
     void InitRoll()
     {
         // This is the angle per physics step. At 160 and a 0.02 s step, that is 3.2 degrees, so
-        // the 29th step passes 90.
-        spinAmount = Time.deltaTime * cubeSpeed;
+        // the 29th step is cut short to land on 90.
+        spinAmount = Mathf.Min(Time.deltaTime * cubeSpeed, 90 - totalRotation);
         if (MoveObjTo == MoveTo.Left)
         {
             RollLeft();
@@ -98,7 +98,6 @@ public class RollObjDir : MonoBehaviour {
 
         if (totalRotation >= 90)
         {
-            // The overshoot past 90 carries into the next roll.
             totalRotation -= 90;
 
             // swap up and forward
