@@ -194,7 +194,8 @@ public static class MenuScene
         screen.GetComponent<CanvasGroup>().blocksRaycasts = false;
     }
 
-    static GameObject Ui(string name, Transform parent, params Type[] components)
+    /// <summary>A UI object under parent, with these components.</summary>
+    public static GameObject Ui(string name, Transform parent, params Type[] components)
     {
         var gameObject = new GameObject(name, new[] { typeof(RectTransform) }.Concat(components).ToArray());
         gameObject.transform.parent = parent;

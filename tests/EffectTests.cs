@@ -1,29 +1,21 @@
 using System;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class EffectTests
 {
-    static GameObject Ui(string name, Transform parent, params Type[] components)
-    {
-        var gameObject = new GameObject(name, components.Append(typeof(RectTransform)).ToArray());
-        gameObject.transform.parent = parent;
-        return gameObject;
-    }
-
     static ImmunityInfoPopup ImmunityPopup()
     {
         Scene.New();
         Scene.Load();
-        var popup = Ui("ImmunityPopup", null, typeof(CanvasGroup), typeof(ImmunityInfoPopup)).GetComponent<ImmunityInfoPopup>();
-        Transform countdown = Ui("ImmunityCountdown", popup.transform).transform;
-        Ui("CountDownImage", countdown, typeof(Image));
-        Ui("ShieldImage", countdown, typeof(Image));
-        popup.centerImmunityIcon = (RectTransform)Ui("ImmunityIcon", null).transform;
-        popup.centerSlowSpeedIcon = (RectTransform)Ui("SlowSpeedIcon", null).transform;
-        popup.SlowSpeedCanvas = (RectTransform)Ui("SlowSpeedCanvas", null, typeof(CanvasGroup)).transform;
+        var popup = MenuScene.Ui("ImmunityPopup", null, typeof(CanvasGroup), typeof(ImmunityInfoPopup)).GetComponent<ImmunityInfoPopup>();
+        Transform countdown = MenuScene.Ui("ImmunityCountdown", popup.transform).transform;
+        MenuScene.Ui("CountDownImage", countdown, typeof(Image));
+        MenuScene.Ui("ShieldImage", countdown, typeof(Image));
+        popup.centerImmunityIcon = (RectTransform)MenuScene.Ui("ImmunityIcon", null).transform;
+        popup.centerSlowSpeedIcon = (RectTransform)MenuScene.Ui("SlowSpeedIcon", null).transform;
+        popup.SlowSpeedCanvas = (RectTransform)MenuScene.Ui("SlowSpeedCanvas", null, typeof(CanvasGroup)).transform;
         EngineHost.Run(0.02f);
         return popup;
     }
