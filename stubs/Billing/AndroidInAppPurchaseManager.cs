@@ -50,14 +50,13 @@ public class AndroidInAppPurchaseManager
 
     public static AndroidInAppPurchaseManager Client { get; private set; } = new AndroidInAppPurchaseManager();
 
-    readonly List<string> products = new List<string>();
     readonly HashSet<string> paid = new HashSet<string>();
 
     public AndroidInventory Inventory { get; } = new AndroidInventory();
 
+    /// <summary>Any product can be bought here, so none needs registering.</summary>
     public void AddProduct(string SKU)
     {
-        products.Add(SKU);
     }
 
     public void Connect(string base64EncodedPublicKey)

@@ -109,12 +109,10 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        float[] samples;
-
-        /// <summary>A blank clip of that many silent samples.</summary>
+        /// <summary>A blank clip: it has a name and no sound.</summary>
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
-            return new AudioClip { name = name, samples = new float[lengthSamples * channels] };
+            return new AudioClip { name = name };
         }
     }
 
