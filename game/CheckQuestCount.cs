@@ -114,28 +114,28 @@ public class CheckQuestCount : MonoBehaviour
 		StarImage03.SetActive(false);
 		StarImage04.SetActive(false);
 		StarImage05.SetActive(false);
-		DateTime dateTime = DateTime.Now;
-		long num;
+		DateTime now = DateTime.Now;
+		long lastRerollData;
 		// "sysString" holds the last reroll time as DateTime.ToBinary text. A value that isn't a
 		// number makes Convert.ToInt64 throw.
 		if (PlayerPrefs.HasKey("sysString"))
 		{
-			num = Convert.ToInt64(PlayerPrefs.GetString("sysString"));
+			lastRerollData = Convert.ToInt64(PlayerPrefs.GetString("sysString"));
 		}
 		else
 		{
 			// First launch: every "CanReset" key reads as 0, so no slot is rerolled here.
 			// ApplyQuestText still picks and saves a first index for each slot.
 			ResetDailyQuests();
-			PlayerPrefs.SetString("sysString", dateTime.ToBinary().ToString());
-			num = Convert.ToInt64(dateTime.ToBinary().ToString());
+			PlayerPrefs.SetString("sysString", now.ToBinary().ToString());
+			lastRerollData = now.ToBinary();
 		}
-		DateTime dateTime2 = DateTime.FromBinary(num);
+		DateTime lastReroll = DateTime.FromBinary(lastRerollData);
 		// Quests roll over four hours after the last reroll, measured in local time. The stamp is
 		// taken before ResetDailyQuests, so a slow reset doesn't push back the next window.
-		if (dateTime >= dateTime2.AddHours(4.0))
+		if (now >= lastReroll.AddHours(4.0))
 		{
-			PlayerPrefs.SetString("sysString", dateTime.ToBinary().ToString());
+			PlayerPrefs.SetString("sysString", now.ToBinary().ToString());
 			// Refreshes each slot's "CanReset" flag first, so a quest finished since the last
 			// check is kept for its claim.
 			CheckQuests();
@@ -151,62 +151,62 @@ public class CheckQuestCount : MonoBehaviour
 
 	private void ApplyQuestText()
 	{
-		int num;
+		int index;
 		// The slot's saved index is reused so that the quest stays the same across launches. It is
 		// read back without a range check, so shrinking the arrays in the inspector can leave it
 		// out of bounds.
 		if (PlayerPrefs.HasKey("rndNumber01"))
 		{
-			num = PlayerPrefs.GetInt("rndNumber01");
+			index = PlayerPrefs.GetInt("rndNumber01");
 		}
 		else
 		{
-			num = UnityEngine.Random.Range(0, QuestValue01.Length);
+			index = UnityEngine.Random.Range(0, QuestValue01.Length);
 		}
 		// The index is written back even when it was just read, so CheckQuests and ClaimReward can
 		// always find the key.
-		PlayerPrefs.SetInt("rndNumber01", num);
-		QuestItems01.text = QuestDescription01[num] + Environment.NewLine + "Reward " + QuestCredits01[num] + "C";
+		PlayerPrefs.SetInt("rndNumber01", index);
+		QuestItems01.text = QuestDescription01[index] + Environment.NewLine + "Reward " + QuestCredits01[index] + "C";
 		if (PlayerPrefs.HasKey("rndNumber02"))
 		{
-			num = PlayerPrefs.GetInt("rndNumber02");
+			index = PlayerPrefs.GetInt("rndNumber02");
 		}
 		else
 		{
-			num = UnityEngine.Random.Range(0, QuestValue02.Length);
+			index = UnityEngine.Random.Range(0, QuestValue02.Length);
 		}
-		PlayerPrefs.SetInt("rndNumber02", num);
-		QuestItems02.text = QuestDescription02[num] + Environment.NewLine + "Reward " + QuestCredits02[num] + "C";
+		PlayerPrefs.SetInt("rndNumber02", index);
+		QuestItems02.text = QuestDescription02[index] + Environment.NewLine + "Reward " + QuestCredits02[index] + "C";
 		if (PlayerPrefs.HasKey("rndNumber03"))
 		{
-			num = PlayerPrefs.GetInt("rndNumber03");
+			index = PlayerPrefs.GetInt("rndNumber03");
 		}
 		else
 		{
-			num = UnityEngine.Random.Range(0, QuestValue03.Length);
+			index = UnityEngine.Random.Range(0, QuestValue03.Length);
 		}
-		PlayerPrefs.SetInt("rndNumber03", num);
-		QuestItems03.text = QuestDescription03[num] + Environment.NewLine + "Reward " + QuestCredits03[num] + "C";
+		PlayerPrefs.SetInt("rndNumber03", index);
+		QuestItems03.text = QuestDescription03[index] + Environment.NewLine + "Reward " + QuestCredits03[index] + "C";
 		if (PlayerPrefs.HasKey("rndNumber04"))
 		{
-			num = PlayerPrefs.GetInt("rndNumber04");
+			index = PlayerPrefs.GetInt("rndNumber04");
 		}
 		else
 		{
-			num = UnityEngine.Random.Range(0, QuestValue04.Length);
+			index = UnityEngine.Random.Range(0, QuestValue04.Length);
 		}
-		PlayerPrefs.SetInt("rndNumber04", num);
-		QuestItems04.text = QuestDescription04[num] + Environment.NewLine + "Reward " + QuestCredits04[num] + "C";
+		PlayerPrefs.SetInt("rndNumber04", index);
+		QuestItems04.text = QuestDescription04[index] + Environment.NewLine + "Reward " + QuestCredits04[index] + "C";
 		if (PlayerPrefs.HasKey("rndNumber05"))
 		{
-			num = PlayerPrefs.GetInt("rndNumber05");
+			index = PlayerPrefs.GetInt("rndNumber05");
 		}
 		else
 		{
-			num = UnityEngine.Random.Range(0, QuestValue05.Length);
+			index = UnityEngine.Random.Range(0, QuestValue05.Length);
 		}
-		PlayerPrefs.SetInt("rndNumber05", num);
-		QuestItems05.text = QuestDescription05[num] + Environment.NewLine + "Reward " + QuestCredits05[num] + "C";
+		PlayerPrefs.SetInt("rndNumber05", index);
+		QuestItems05.text = QuestDescription05[index] + Environment.NewLine + "Reward " + QuestCredits05[index] + "C";
 	}
 
 	private void Start()
@@ -221,28 +221,28 @@ public class CheckQuestCount : MonoBehaviour
 	/// </summary>
 	public void CheckQuests()
 	{
-		int num = 0;
-		bool flag = false;
-		bool flag2 = false;
+		int badgeCount = 0;
+		bool achieved = false;
+		bool claimed = false;
 		// This reads 1 from ClaimReward until ResetDailyQuests sets it back to 0.
 		if (PlayerPrefs.GetInt("NearMissCounterClaimed", 0) == 1)
 		{
-			flag2 = true;
+			claimed = true;
 		}
 		if (QuestStats.NearMissQuestAchieved == 1)
 		{
-			flag = true;
+			achieved = true;
 		}
 		else if (QuestStats.NearMissCounter >= QuestValue01[PlayerPrefs.GetInt("rndNumber01")])
 		{
-			flag = true;
+			achieved = true;
 			// Latches the achievement, so clearing the counter on claim does not drop the slot
 			// back to "Not Yet".
 			QuestStats.NearMissQuestAchieved = 1;
 		}
-		if (flag2)
+		if (claimed)
 		{
-			ClaimButton01.interactable = !flag2;
+			ClaimButton01.interactable = !claimed;
 			ClaimButtonText01.text = "Claimed";
 			ClaimButtonText01.color = new Color(0.72f, 0.92f, 0.51f);
 			StarImage01.SetActive(true);
@@ -251,10 +251,10 @@ public class CheckQuestCount : MonoBehaviour
 			// kept (0), so its reward isn't lost.
 			PlayerPrefs.SetInt("NearMissCanReset", 1);
 		}
-		else if (flag)
+		else if (achieved)
 		{
-			num++;
-			ClaimButton01.interactable = flag;
+			badgeCount++;
+			ClaimButton01.interactable = achieved;
 			ClaimButtonText01.text = "Claim";
 			ClaimButtonText01.color = new Color(0.72f, 0.92f, 0.51f);
 			PlayerPrefs.SetInt("NearMissCanReset", 0);
@@ -267,33 +267,33 @@ public class CheckQuestCount : MonoBehaviour
 			StarImage01.SetActive(false);
 			PlayerPrefs.SetInt("NearMissCanReset", 1);
 		}
-		flag = false;
-		flag2 = false;
+		achieved = false;
+		claimed = false;
 		if (PlayerPrefs.GetInt("EventsCounterClaimed", 0) == 1)
 		{
-			flag2 = true;
+			claimed = true;
 		}
 		if (QuestStats.EventsCounterQuestAchieved == 1)
 		{
-			flag = true;
+			achieved = true;
 		}
 		else if (QuestStats.EventsCounter >= QuestValue02[PlayerPrefs.GetInt("rndNumber02")])
 		{
-			flag = true;
+			achieved = true;
 			QuestStats.EventsCounterQuestAchieved = 1;
 		}
-		if (flag2)
+		if (claimed)
 		{
-			ClaimButton02.interactable = !flag2;
+			ClaimButton02.interactable = !claimed;
 			ClaimButtonText02.text = "Claimed";
 			ClaimButtonText02.color = new Color(0.72f, 0.92f, 0.51f);
 			StarImage02.SetActive(true);
 			PlayerPrefs.SetInt("EventsCanReset", 1);
 		}
-		else if (flag)
+		else if (achieved)
 		{
-			num++;
-			ClaimButton02.interactable = flag;
+			badgeCount++;
+			ClaimButton02.interactable = achieved;
 			ClaimButtonText02.text = "Claim";
 			ClaimButtonText02.color = new Color(0.72f, 0.92f, 0.51f);
 			PlayerPrefs.SetInt("EventsCanReset", 0);
@@ -306,33 +306,33 @@ public class CheckQuestCount : MonoBehaviour
 			StarImage02.SetActive(false);
 			PlayerPrefs.SetInt("EventsCanReset", 1);
 		}
-		flag = false;
-		flag2 = false;
+		achieved = false;
+		claimed = false;
 		if (PlayerPrefs.GetInt("DistanceCounterClaimed", 0) == 1)
 		{
-			flag2 = true;
+			claimed = true;
 		}
 		if (QuestStats.DistanceQuestAchieved == 1)
 		{
-			flag = true;
+			achieved = true;
 		}
-		else if (QuestStats.DistanceCounter >= (float)QuestValue03[PlayerPrefs.GetInt("rndNumber03")])
+		else if (QuestStats.DistanceCounter >= QuestValue03[PlayerPrefs.GetInt("rndNumber03")])
 		{
-			flag = true;
+			achieved = true;
 			QuestStats.DistanceQuestAchieved = 1;
 		}
-		if (flag2)
+		if (claimed)
 		{
-			ClaimButton03.interactable = !flag2;
+			ClaimButton03.interactable = !claimed;
 			ClaimButtonText03.text = "Claimed";
 			ClaimButtonText03.color = new Color(0.72f, 0.92f, 0.51f);
 			StarImage03.SetActive(true);
 			PlayerPrefs.SetInt("DistanceCounterCanReset", 1);
 		}
-		else if (flag)
+		else if (achieved)
 		{
-			num++;
-			ClaimButton03.interactable = flag;
+			badgeCount++;
+			ClaimButton03.interactable = achieved;
 			ClaimButtonText03.text = "Claim";
 			ClaimButtonText03.color = new Color(0.72f, 0.92f, 0.51f);
 			PlayerPrefs.SetInt("DistanceCounterCanReset", 0);
@@ -345,33 +345,33 @@ public class CheckQuestCount : MonoBehaviour
 			StarImage03.SetActive(false);
 			PlayerPrefs.SetInt("DistanceCounterCanReset", 1);
 		}
-		flag = false;
-		flag2 = false;
+		achieved = false;
+		claimed = false;
 		if (PlayerPrefs.GetInt("VideosCounterClaimed", 0) == 1)
 		{
-			flag2 = true;
+			claimed = true;
 		}
 		if (QuestStats.VideosQuestAchieved == 1)
 		{
-			flag = true;
+			achieved = true;
 		}
 		else if (QuestStats.VideoCounter >= QuestValue04[PlayerPrefs.GetInt("rndNumber04")])
 		{
-			flag = true;
+			achieved = true;
 			QuestStats.VideosQuestAchieved = 1;
 		}
-		if (flag2)
+		if (claimed)
 		{
-			ClaimButton04.interactable = !flag2;
+			ClaimButton04.interactable = !claimed;
 			ClaimButtonText04.text = "Claimed";
 			ClaimButtonText04.color = new Color(0.72f, 0.92f, 0.51f);
 			StarImage04.SetActive(true);
 			PlayerPrefs.SetInt("VideosCounterCanReset", 1);
 		}
-		else if (flag)
+		else if (achieved)
 		{
-			num++;
-			ClaimButton04.interactable = flag;
+			badgeCount++;
+			ClaimButton04.interactable = achieved;
 			ClaimButtonText04.text = "Claim";
 			ClaimButtonText04.color = new Color(0.72f, 0.92f, 0.51f);
 			PlayerPrefs.SetInt("VideosCounterCanReset", 0);
@@ -384,33 +384,33 @@ public class CheckQuestCount : MonoBehaviour
 			StarImage04.SetActive(false);
 			PlayerPrefs.SetInt("VideosCounterCanReset", 1);
 		}
-		flag = false;
-		flag2 = false;
+		achieved = false;
+		claimed = false;
 		if (PlayerPrefs.GetInt("GameCompleteCounterClaimed", 0) == 1)
 		{
-			flag2 = true;
+			claimed = true;
 		}
 		if (QuestStats.GameCompleteCounterAchieved == 1)
 		{
-			flag = true;
+			achieved = true;
 		}
 		else if (QuestStats.GameCompleteCounter >= QuestValue05[PlayerPrefs.GetInt("rndNumber05")])
 		{
-			flag = true;
+			achieved = true;
 			QuestStats.GameCompleteCounterAchieved = 1;
 		}
-		if (flag2)
+		if (claimed)
 		{
-			ClaimButton05.interactable = !flag2;
+			ClaimButton05.interactable = !claimed;
 			ClaimButtonText05.text = "Claimed";
 			ClaimButtonText05.color = new Color(0.72f, 0.92f, 0.51f);
 			StarImage05.SetActive(true);
 			PlayerPrefs.SetInt("GameCompleteCounterCanReset", 1);
 		}
-		else if (flag)
+		else if (achieved)
 		{
-			num++;
-			ClaimButton05.interactable = flag;
+			badgeCount++;
+			ClaimButton05.interactable = achieved;
 			ClaimButtonText05.text = "Claim";
 			ClaimButtonText05.color = new Color(0.72f, 0.92f, 0.51f);
 			PlayerPrefs.SetInt("GameCompleteCounterCanReset", 0);
@@ -429,21 +429,20 @@ public class CheckQuestCount : MonoBehaviour
 		{
 			return;
 		}
-		bool flag3 = GoogleAdmobBanner.instance.IsInterReady();
 		// A ready interstitial ad adds one to the badge on any screen except the store, and only
 		// when store ads are enabled.
-		if (flag3 && GameManager.MenuSystem.CurrentScreen.name != "StoreMenu" && GoogleAdmobBanner.instance.enableAdsinStore)
+		if (GoogleAdmobBanner.instance.IsInterReady() && GameManager.MenuSystem.CurrentScreen.name != "StoreMenu" && GoogleAdmobBanner.instance.enableAdsinStore)
 		{
-			num++;
+			badgeCount++;
 		}
 		// The store screen has its own badge, so the count goes there instead of to the main
 		// badge.
 		if (GameManager.MenuSystem.CurrentScreen.name == "StoreMenu")
 		{
-			if (num >= 1)
+			if (badgeCount >= 1)
 			{
 				NotificationInStore.enabled = true;
-				NotificationTextInStore.text = string.Empty + num;
+				NotificationTextInStore.text = string.Empty + badgeCount;
 			}
 			else
 			{
@@ -451,10 +450,10 @@ public class CheckQuestCount : MonoBehaviour
 				NotificationTextInStore.text = string.Empty;
 			}
 		}
-		else if (num >= 1)
+		else if (badgeCount >= 1)
 		{
 			Notification.enabled = true;
-			NotificationText.text = string.Empty + num;
+			NotificationText.text = string.Empty + badgeCount;
 		}
 		else
 		{
@@ -474,40 +473,35 @@ public class CheckQuestCount : MonoBehaviour
 			PlayerPrefs.SetInt("NearMissCounterClaimed", 0);
 			QuestStats.NearMissCounter = 0;
 			QuestStats.NearMissQuestAchieved = 0;
-			int value = UnityEngine.Random.Range(0, QuestValue01.Length);
-			PlayerPrefs.SetInt("rndNumber01", value);
+			PlayerPrefs.SetInt("rndNumber01", UnityEngine.Random.Range(0, QuestValue01.Length));
 		}
 		if (PlayerPrefs.GetInt("EventsCanReset", 0) == 1)
 		{
 			PlayerPrefs.SetInt("EventsCounterClaimed", 0);
 			QuestStats.EventsCounter = 0;
 			QuestStats.EventsCounterQuestAchieved = 0;
-			int value = UnityEngine.Random.Range(0, QuestValue02.Length);
-			PlayerPrefs.SetInt("rndNumber02", value);
+			PlayerPrefs.SetInt("rndNumber02", UnityEngine.Random.Range(0, QuestValue02.Length));
 		}
 		if (PlayerPrefs.GetInt("DistanceCounterCanReset", 0) == 1)
 		{
 			PlayerPrefs.SetInt("DistanceCounterClaimed", 0);
 			QuestStats.DistanceCounter = 0f;
 			QuestStats.DistanceQuestAchieved = 0;
-			int value = UnityEngine.Random.Range(0, QuestValue03.Length);
-			PlayerPrefs.SetInt("rndNumber03", value);
+			PlayerPrefs.SetInt("rndNumber03", UnityEngine.Random.Range(0, QuestValue03.Length));
 		}
 		if (PlayerPrefs.GetInt("VideosCounterCanReset", 0) == 1)
 		{
 			PlayerPrefs.SetInt("VideosCounterClaimed", 0);
 			QuestStats.VideoCounter = 0;
 			QuestStats.VideosQuestAchieved = 0;
-			int value = UnityEngine.Random.Range(0, QuestValue04.Length);
-			PlayerPrefs.SetInt("rndNumber04", value);
+			PlayerPrefs.SetInt("rndNumber04", UnityEngine.Random.Range(0, QuestValue04.Length));
 		}
 		if (PlayerPrefs.GetInt("GameCompleteCounterCanReset", 0) == 1)
 		{
 			PlayerPrefs.SetInt("GameCompleteCounterClaimed", 0);
 			QuestStats.GameCompleteCounter = 0;
 			QuestStats.GameCompleteCounterAchieved = 0;
-			int value = UnityEngine.Random.Range(0, QuestValue05.Length);
-			PlayerPrefs.SetInt("rndNumber05", value);
+			PlayerPrefs.SetInt("rndNumber05", UnityEngine.Random.Range(0, QuestValue05.Length));
 		}
 		// Rebuilds the text from the indices that were just saved.
 		ApplyQuestText();
@@ -622,8 +616,8 @@ public class CheckQuestCount : MonoBehaviour
 			AddCreditsText.text = msg;
 			// The resting height is captured before the offset, so OnCompleted can put the label
 			// back there.
-			float tmpY = AddCreditsText.transform.localPosition.y;
-			AddCreditsText.transform.localPosition = new Vector3(AddCreditsText.transform.localPosition.x, tmpY - 50f, AddCreditsText.transform.localPosition.z);
+			float restingY = AddCreditsText.transform.localPosition.y;
+			AddCreditsText.transform.localPosition = new Vector3(AddCreditsText.transform.localPosition.x, restingY - 50f, AddCreditsText.transform.localPosition.z);
 			AddCreditsText.transform.DOLocalMoveY(AddCreditsText.transform.localPosition.y + 50f, 0.5f, false);
 			plusTween = SimpleTweener.AddTween(() => AddCreditsText.transform.localScale, delegate(Vector3 x)
 			{
@@ -632,7 +626,7 @@ public class CheckQuestCount : MonoBehaviour
 			{
 				AddCreditsText.text = string.Empty;
 				availableFunds.text = GameManager.TotalCredits.ToString();
-				AddCreditsText.transform.localPosition = new Vector3(AddCreditsText.transform.localPosition.x, tmpY, AddCreditsText.transform.localPosition.z);
+				AddCreditsText.transform.localPosition = new Vector3(AddCreditsText.transform.localPosition.x, restingY, AddCreditsText.transform.localPosition.z);
 			});
 		}
 	}
