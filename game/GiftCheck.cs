@@ -22,7 +22,7 @@ public class GiftCheck : MonoBehaviour
 
 	public Text AddCreditsText;
 
-	private const int M_TIME = 3;
+	private const int GIFT_HOURS = 3;
 
 	private string SaveLoadGift
 	{
@@ -42,18 +42,18 @@ public class GiftCheck : MonoBehaviour
 	{
 		getCreditButton = GetComponent<Button>();
 		getCreditButton.interactable = false;
-		if ((bool)AddCreditsText)
+		if (AddCreditsText)
 		{
 			AddCreditsText.text = string.Empty;
 		}
-		DateTime dateTime = DateTime.Now;
+		DateTime now = DateTime.Now;
 		// A saved start time with the state "no" means a countdown is running. If three hours have
 		// passed, the gift unlocks at once.
 		if (PlayerPrefs.HasKey("giftTimer") && SaveLoadGift == "no")
 		{
 			long dateData = Convert.ToInt64(PlayerPrefs.GetString("giftTimer"));
-			DateTime dateTime2 = DateTime.FromBinary(dateData);
-			if (dateTime >= dateTime2.AddHours(3.0))
+			DateTime giftStart = DateTime.FromBinary(dateData);
+			if (now >= giftStart.AddHours(GIFT_HOURS))
 			{
 				ActivateCreditsGift();
 				return;
@@ -83,7 +83,7 @@ public class GiftCheck : MonoBehaviour
 			// Seconds left are (now − 3h) − start, made positive. For example, a claim 1h ago
 			// gives −7200s, so 7200 are left. This only holds while less than three hours have
 			// passed.
-			TimeSpan timeSpan = DateTime.Now.AddHours(-3.0).Subtract(DateTime.FromBinary(dateData));
+			TimeSpan timeSpan = DateTime.Now.AddHours(-GIFT_HOURS).Subtract(DateTime.FromBinary(dateData));
 			countTime = Mathf.Abs((int)timeSpan.TotalSeconds);
 			InvokeRepeating("UpdateTextEverySecond", 0f, 1f);
 		}
@@ -127,7 +127,7 @@ public class GiftCheck : MonoBehaviour
 		getCreditButton.interactable = false;
 		SaveLoadGift = "no";
 		SoundManager.PlaySfx("ClaimReward");
-		ShowMinusSignMessage("+300 c");
+		ShowPlusSignMessage("+300 c");
 		GameManager.TotalCredits += 300;
 		// The new start time is saved before InitializeTimer reads it back.
 		PlayerPrefs.SetString("giftTimer", DateTime.Now.ToBinary().ToString());
@@ -135,7 +135,7 @@ public class GiftCheck : MonoBehaviour
 		InitializeTimer();
 	}
 
-	private void ShowMinusSignMessage(string msg)
+	private void ShowPlusSignMessage(string msg)
 	{
 		if (AddCreditsText != null)
 		{
