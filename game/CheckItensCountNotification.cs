@@ -23,9 +23,9 @@ public class CheckItensCountNotification : MonoBehaviour
     {
         get
         {
-            var temp = Security.Decrypt(PlayerPrefs.GetString(ItemUniqueID, "0"), Application.bundleIdentifier);
+            var decryptedText = Security.Decrypt(PlayerPrefs.GetString(ItemUniqueID, "0"), Application.bundleIdentifier);
             int result = 0;
-            int.TryParse(temp, out result);
+            int.TryParse(decryptedText, out result);
             return result;
         }
         set

@@ -34,10 +34,10 @@ public class CheckItensInGame : MonoBehaviour
     {
         for (int i = 0; i < ItemUniqueID.Length; i++)
         {
-            int tmpCount = Count(ItemUniqueID[i]);
-            NotificationText[i].text = "" + tmpCount;
+            int count = Count(ItemUniqueID[i]);
+            NotificationText[i].text = "" + count;
 
-            if (tmpCount > 0)
+            if (count > 0)
             {
                 mButton[i].interactable = true;
             }
@@ -49,9 +49,9 @@ public class CheckItensInGame : MonoBehaviour
     /// </summary>
     private int Count(string mItem)
     {
-        var temp = Security.Decrypt(PlayerPrefs.GetString(mItem, "0"), Application.bundleIdentifier);
+        var decryptedText = Security.Decrypt(PlayerPrefs.GetString(mItem, "0"), Application.bundleIdentifier);
         int result = 0;
-        int.TryParse(temp, out result);
+        int.TryParse(decryptedText, out result);
         return result;
     }
 

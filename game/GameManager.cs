@@ -73,9 +73,9 @@ public class GameManager : MonoBehaviour
 
     static int LoadInt(string key)
     {
-        int getkeyinteger = 0;
-        int.TryParse(Load(key), out getkeyinteger);
-        return getkeyinteger;
+        int result = 0;
+        int.TryParse(Load(key), out result);
+        return result;
     }
 
     /// <summary>

@@ -97,10 +97,10 @@ public class MessageInAppUI : MonoBehaviour
             instance.AddCreditsText.transform.localScale = Vector3.one;
             instance.AddCreditsText.text = msg;
 
-            float tmpY = instance.AddCreditsText.transform.localPosition.y;
+            float restingY = instance.AddCreditsText.transform.localPosition.y;
 
             instance.AddCreditsText.transform.localPosition = new Vector3(instance.AddCreditsText.transform.localPosition.x,
-                tmpY - 50f, //initial position
+                restingY - 50f, //initial position
                 instance.AddCreditsText.transform.localPosition.z);
 
             instance.AddCreditsText.transform.DOLocalMoveY(instance.AddCreditsText.transform.localPosition.y + 50f, 0.5f); //ease
@@ -115,7 +115,7 @@ public class MessageInAppUI : MonoBehaviour
                         instance.AddCreditsText.text = "";
                         instance.availableFunds.text = "" + GameManager.TotalCredits;
                         instance.AddCreditsText.transform.localPosition = new Vector3(instance.AddCreditsText.transform.localPosition.x,
-                            tmpY, //initial position
+                            restingY, //initial position
                             instance.AddCreditsText.transform.localPosition.z);
                     });
         }

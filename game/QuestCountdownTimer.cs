@@ -34,8 +34,8 @@ public class QuestCountdownTimer : MonoBehaviour
     {
         if (instance && PlayerPrefs.HasKey("sysString"))
         {
-            long temp = Convert.ToInt64(PlayerPrefs.GetString("sysString"));
-            System.TimeSpan ts = System.DateTime.Now.AddHours(-4).Subtract(System.DateTime.FromBinary(temp));
+            long lastRerollData = Convert.ToInt64(PlayerPrefs.GetString("sysString"));
+            System.TimeSpan ts = System.DateTime.Now.AddHours(-4).Subtract(System.DateTime.FromBinary(lastRerollData));
             instance.countTime = -(int)ts.TotalSeconds;
 
             instance.InvokeRepeating("UpdateTextEverySecond", 0, 1);
@@ -75,8 +75,8 @@ public class QuestCountdownTimer : MonoBehaviour
 
         // Setup timer
 
-        long temp = Convert.ToInt64(PlayerPrefs.GetString("sysString"));
-        System.TimeSpan ts = System.DateTime.Now.AddHours(-4).Subtract(System.DateTime.FromBinary(temp));
+        long lastRerollData = Convert.ToInt64(PlayerPrefs.GetString("sysString"));
+        System.TimeSpan ts = System.DateTime.Now.AddHours(-4).Subtract(System.DateTime.FromBinary(lastRerollData));
         countTime = Mathf.Abs((int)ts.TotalSeconds);
 
         CheckQuestsCount.ResetDailyQuests();

@@ -19,10 +19,10 @@ public class QuestStats : MonoBehaviour
 
         get
         {
-            string strgetkey = Security.Decrypt(PlayerPrefs.GetString("VideosCounter", "0"), Application.bundleIdentifier);
-            int getkeyinteger = 0;
-            int.TryParse(strgetkey, out getkeyinteger);
-            return getkeyinteger;
+            string decryptedText = Security.Decrypt(PlayerPrefs.GetString("VideosCounter", "0"), Application.bundleIdentifier);
+            int result = 0;
+            int.TryParse(decryptedText, out result);
+            return result;
 
         }
     }
@@ -36,10 +36,10 @@ public class QuestStats : MonoBehaviour
 
         get
         {
-            string strgetkey = Security.Decrypt(PlayerPrefs.GetString("VideosQuestAchieved", "0"), Application.bundleIdentifier);
-            int getkeyinteger = 0;
-            int.TryParse(strgetkey, out getkeyinteger);
-            return getkeyinteger;
+            string decryptedText = Security.Decrypt(PlayerPrefs.GetString("VideosQuestAchieved", "0"), Application.bundleIdentifier);
+            int result = 0;
+            int.TryParse(decryptedText, out result);
+            return result;
 
         }
     }
@@ -53,10 +53,10 @@ public class QuestStats : MonoBehaviour
 
         get
         {
-            string strgetkey = Security.Decrypt(PlayerPrefs.GetString("NearMissCounter", "0"), Application.bundleIdentifier);
-            int getkeyinteger = 0;
-            int.TryParse(strgetkey, out getkeyinteger);
-            return getkeyinteger;
+            string decryptedText = Security.Decrypt(PlayerPrefs.GetString("NearMissCounter", "0"), Application.bundleIdentifier);
+            int result = 0;
+            int.TryParse(decryptedText, out result);
+            return result;
 
         }
     }
@@ -70,10 +70,10 @@ public class QuestStats : MonoBehaviour
 
         get
         {
-            string strgetkey = Security.Decrypt(PlayerPrefs.GetString("NearMissQuestAchieved", "0"), Application.bundleIdentifier);
-            int getkeyinteger = 0;
-            int.TryParse(strgetkey, out getkeyinteger);
-            return getkeyinteger;
+            string decryptedText = Security.Decrypt(PlayerPrefs.GetString("NearMissQuestAchieved", "0"), Application.bundleIdentifier);
+            int result = 0;
+            int.TryParse(decryptedText, out result);
+            return result;
 
         }
     }
@@ -87,10 +87,10 @@ public class QuestStats : MonoBehaviour
 
         get
         {
-            string strgetkey = Security.Decrypt(PlayerPrefs.GetString("EventsCounter", "0"), Application.bundleIdentifier);
-            int getkeyinteger = 0;
-            int.TryParse(strgetkey, out getkeyinteger);
-            return getkeyinteger;
+            string decryptedText = Security.Decrypt(PlayerPrefs.GetString("EventsCounter", "0"), Application.bundleIdentifier);
+            int result = 0;
+            int.TryParse(decryptedText, out result);
+            return result;
 
         }
     }
@@ -104,10 +104,10 @@ public class QuestStats : MonoBehaviour
 
         get
         {
-            string strgetkey = Security.Decrypt(PlayerPrefs.GetString("EventsCounterQuestAchieved", "0"), Application.bundleIdentifier);
-            int getkeyinteger = 0;
-            int.TryParse(strgetkey, out getkeyinteger);
-            return getkeyinteger;
+            string decryptedText = Security.Decrypt(PlayerPrefs.GetString("EventsCounterQuestAchieved", "0"), Application.bundleIdentifier);
+            int result = 0;
+            int.TryParse(decryptedText, out result);
+            return result;
 
         }
     }
@@ -121,10 +121,10 @@ public class QuestStats : MonoBehaviour
 
         get
         {
-            string strgetkey = Security.Decrypt(PlayerPrefs.GetString("DistanceCounter", "0.0"), Application.bundleIdentifier);
-            float getkeyinteger = 0;
-            float.TryParse(strgetkey, out getkeyinteger);
-            return getkeyinteger;
+            string decryptedText = Security.Decrypt(PlayerPrefs.GetString("DistanceCounter", "0.0"), Application.bundleIdentifier);
+            float result = 0;
+            float.TryParse(decryptedText, out result);
+            return result;
 
         }
     }
@@ -138,10 +138,10 @@ public class QuestStats : MonoBehaviour
 
         get
         {
-            string strgetkey = Security.Decrypt(PlayerPrefs.GetString("DistanceQuestAchieved", "0.0"), Application.bundleIdentifier);
-            int getkeyinteger = 0;
-            int.TryParse(strgetkey, out getkeyinteger);
-            return getkeyinteger;
+            string decryptedText = Security.Decrypt(PlayerPrefs.GetString("DistanceQuestAchieved", "0.0"), Application.bundleIdentifier);
+            int result = 0;
+            int.TryParse(decryptedText, out result);
+            return result;
 
         }
     }
@@ -155,10 +155,10 @@ public class QuestStats : MonoBehaviour
 
         get
         {
-            string strgetkey = Security.Decrypt(PlayerPrefs.GetString("GameCompleteCounter", "0"), Application.bundleIdentifier);
-            int getkeyinteger = 0;
-            int.TryParse(strgetkey, out getkeyinteger);
-            return getkeyinteger;
+            string decryptedText = Security.Decrypt(PlayerPrefs.GetString("GameCompleteCounter", "0"), Application.bundleIdentifier);
+            int result = 0;
+            int.TryParse(decryptedText, out result);
+            return result;
 
         }
     }
@@ -172,10 +172,10 @@ public class QuestStats : MonoBehaviour
 
         get
         {
-            string strgetkey = Security.Decrypt(PlayerPrefs.GetString("GameCompleteCounterAchieved", "0"), Application.bundleIdentifier);
-            int getkeyinteger = 0;
-            int.TryParse(strgetkey, out getkeyinteger);
-            return getkeyinteger;
+            string decryptedText = Security.Decrypt(PlayerPrefs.GetString("GameCompleteCounterAchieved", "0"), Application.bundleIdentifier);
+            int result = 0;
+            int.TryParse(decryptedText, out result);
+            return result;
 
         }
     }
