@@ -5,11 +5,6 @@ public class Version : MonoBehaviour
 {
 	public Text mText;
 
-	public Version()
-	{
-
-	}
-
 	void Awake()
 	{
 		// An unassigned label is skipped rather than throwing in Awake.
