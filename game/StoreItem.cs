@@ -1,14 +1,5 @@
 using UnityEngine;
 
-
-
-
-
-
-
-
-
-
 public class StoreItem : MonoBehaviour
 {
     [Tooltip("Is the item consumable. If it is then the count will decrease when used in game")]
